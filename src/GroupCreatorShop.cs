@@ -1,0 +1,310 @@
+using System.Collections.Generic;
+using UnityEngine;
+using App;
+
+public partial class GroupCreatorShop : MonoBehaviour
+{
+	private static GroupCreatorShop ins;
+    public static bool buyCreator;
+    public int index = -1;
+    public tk2dUILayout ItemCreatorPrefab;
+    public tk2dUIScrollableArea listCreator;
+    private VipPack[] vipPacks;
+	private string boughtCreatorList;
+	private int[] boughtCreatorIds;
+	private ItemCreatorShop[] creatorItems;
+    public PopupReward popupReward;
+    public GameObject buttonReceive;
+    public tk2dTextMesh textHeader;
+    public static bool buying = false;
+    public tk2dUILayout vipItemRow;
+    public tk2dUIScrollableArea list;
+    public tk2dUILayout title1;
+    public tk2dUILayout title2;
+    
+
+    public static GroupCreatorShop Instance
+    {
+        get
+        {
+			return ins;
+        }
+    }
+
+    private void Awake()
+    {
+		// A newer instance wins, and the previous one's whole GameObject is destroyed.
+		if (ins != null)
+		{
+			Destroy(ins.gameObject);
+		}
+		ins = this;
+    }
+
+    /// <summary>
+    /// Expects listCreatorBuy to be a non-null, comma-separated list of integer pack ids. int.Parse
+    /// throws on any entry that is empty or not a number, so "3,,5" or a trailing comma fails.
+    /// </summary>
+    public void setVipPack(VipPack[] vipPacks, string listCreatorBuy)
+    {
+		this.vipPacks = vipPacks;
+		this.boughtCreatorList = listCreatorBuy;
+		Debug.Log(string.Empty + this.boughtCreatorList);
+		if (this.boughtCreatorList.Length > 0)
+		{
+			string[] array = this.boughtCreatorList.Split(new char[]
+			{
+				','
+			});
+			if (array.Length > 0)
+			{
+				this.boughtCreatorIds = new int[array.Length];
+				for (int i = 0; i < this.boughtCreatorIds.Length; i++)
+				{
+					this.boughtCreatorIds[i] = int.Parse(array[i]);
+				}
+			}
+		}
+		this.ClearListShop();
+		this.creatorItems = new ItemCreatorShop[vipPacks.Length];
+		for (int j = 0; j < vipPacks.Length; j++)
+		{
+			tk2dUILayout tk2dUILayout = UnityEngine.Object.Instantiate(this.ItemCreatorPrefab) as tk2dUILayout;
+			ItemCreatorShop component = tk2dUILayout.GetComponent<ItemCreatorShop>();
+			Vector3 position = component.transform.position;
+			position.z = this.listCreator.transform.position.z;
+			component.transform.position = position;
+			// Slots are numbered from 1, and BuyShopCreator and showInfoCreatorShop subtract 1 to
+			// get back to the vipPacks index.
+			component.setPackCreator(j + 1, this.vipPacks[j].evj, this.vipPacks[j].evl, string.Empty + this.vipPacks[j].evo);
+			component.setCanBuy(this.checkCreatorBuyedById(this.vipPacks[j].evj));
+			this.listCreator.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout, tk2dUILayoutItem.FixedSizeLayoutItem(), this.listCreator.ContentLayoutContainer.ItemCount);
+			tk2dUILayout.gameObject.SetActive(true);
+			this.creatorItems[j] = component;
+		}
+    }
+    
+    /// <summary>
+    /// Returns true when the id is NOT among the bought ids, meaning the pack can still be bought.
+    /// With no parsed list, every pack counts as buyable.
+    /// </summary>
+    public bool checkCreatorBuyedById(int id)
+    {
+		if (this.boughtCreatorIds != null)
+		{
+			for (int i = 0; i < this.boughtCreatorIds.Length; i++)
+			{
+				if (id == this.boughtCreatorIds[i])
+				{
+					return false;
+				}
+			}
+		}
+		return true;
+    }
+    
+ 
+	private void Start()
+	{
+	}
+    
+	private void Update()
+	{
+	}
+
+    public void BuyShopCreator(int index)
+    {
+        this.index = index;
+        LockScene.Instance.gameObject.SetActive(true);
+		AdPlaceholder.ajl(this.vipPacks[index - 1].evj);
+		GroupCreatorShop.buying = true;
+		this.popupReward.gameObject.SetActive(false);
+    }
+    //buy from popup
+    public void BuyShopCreatorPopup()
+    {
+        LockScene.Instance.gameObject.SetActive(true);
+		AdPlaceholder.ajl(this.vipPacks[this.index - 1].evj);
+		GroupCreatorShop.buying = true;
+		this.popupReward.gameObject.SetActive(false);
+    }
+    public void showInfoCreatorShop(int index,bool isCanBuy)
+    {
+		this.index = index;
+		this.showVipPackRewardInfo(this.vipPacks[index - 1].evl, this.vipPacks[index - 1].evu, isCanBuy);
+    }
+    
+	public void Close()
+	{
+		UnityEngine.Object.Destroy(base.gameObject);
+	}
+
+    public void showVipPackRewardInfo(string nameVp, RewardItemData[] listItem, bool canBuy)
+    {
+        this.setVipInfo(nameVp, listItem, canBuy);
+		this.popupReward.gameObject.SetActive(true);
+    }
+    
+    public void setVipInfo(string name, RewardItemData[] listItem, bool canBuy)
+    {
+		this.buttonReceive.SetActive(canBuy);
+		this.textHeader.text = LanguageManager.GetText("shopItemTextVipPack") + " " + name;
+		this.clear();
+		List<RewardItemData> list = new List<RewardItemData>();
+		List<RewardItemData> list2 = new List<RewardItemData>();
+		// Rewards whose esq is -1 go to the first group under title1, and all others go to the
+		// second group under title2.
+		for (int i = 0; i < listItem.Length; i++)
+		{
+			if (listItem[i].esq == -1)
+			{
+				list.Add(listItem[i]);
+			}
+			else
+			{
+				list2.Add(listItem[i]);
+			}
+		}
+		if (list.Count > 0)
+		{
+			Vector3 position = this.title1.transform.position;
+			position.z = this.list.ContentLayoutContainer.transform.position.z;
+			this.title1.transform.position = position;
+			tk2dUILayout tk2dUILayout = UnityEngine.Object.Instantiate(this.title1) as tk2dUILayout;
+			this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+			tk2dUILayout.gameObject.SetActive(true);
+		}
+		// Draws rows of two. The j * 2 guard skips the extra pass on even counts. For example, 5
+		// items make rows (0,1), (2,3), (4), and the fourth pass is skipped.
+		for (int j = 0; j < list.Count / 2 + 1; j++)
+		{
+			if (j * 2 < list.Count)
+			{
+				// The template's z is changed before cloning so the clone starts at the
+				// container's depth. This moves the template itself.
+				Vector3 position2 = this.vipItemRow.transform.position;
+				position2.z = this.list.ContentLayoutContainer.transform.position.z;
+				this.vipItemRow.transform.position = position2;
+				tk2dUILayout tk2dUILayout2 = UnityEngine.Object.Instantiate(this.vipItemRow) as tk2dUILayout;
+				RewardInfoItem[] componentsInChildren = tk2dUILayout2.GetComponentsInChildren<RewardInfoItem>();
+				this.setInfo(componentsInChildren[0], list[j * 2]);
+				if (j * 2 + 1 < list.Count)
+				{
+					this.setInfo(componentsInChildren[1], list[j * 2 + 1]);
+				}
+				else
+				{
+					componentsInChildren[1].gameObject.SetActive(false);
+				}
+				this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout2, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+				tk2dUILayout2.gameObject.SetActive(true);
+			}
+		}
+		if (list2.Count > 0)
+		{
+			Vector3 position3 = this.title2.transform.position;
+			position3.z = this.list.ContentLayoutContainer.transform.position.z;
+			this.title2.transform.position = position3;
+			tk2dUILayout tk2dUILayout3 = UnityEngine.Object.Instantiate(this.title2) as tk2dUILayout;
+			this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout3, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+			tk2dUILayout3.gameObject.SetActive(true);
+		}
+		for (int k = 0; k < list2.Count / 2 + 1; k++)
+		{
+			if (k * 2 < list2.Count)
+			{
+				Vector3 position4 = this.vipItemRow.transform.position;
+				position4.z = this.list.ContentLayoutContainer.transform.position.z;
+				this.vipItemRow.transform.position = position4;
+				tk2dUILayout tk2dUILayout4 = UnityEngine.Object.Instantiate(this.vipItemRow) as tk2dUILayout;
+				RewardInfoItem[] componentsInChildren2 = tk2dUILayout4.GetComponentsInChildren<RewardInfoItem>();
+				this.setInfo(componentsInChildren2[0], list2[k * 2]);
+				if (k * 2 + 1 < list2.Count)
+				{
+					this.setInfo(componentsInChildren2[1], list2[k * 2 + 1]);
+				}
+				else
+				{
+					componentsInChildren2[1].gameObject.SetActive(false);
+				}
+				this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout4, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+				tk2dUILayout4.gameObject.SetActive(true);
+			}
+		}
+		// The length is measured again after adding rows so scrolling covers them, and Value 0
+		// returns to the top.
+		this.list.ContentLength = this.list.MeasureContentLength();
+		this.list.Value = 0f;
+    }
+
+  
+    public void setInfo(RewardInfoItem rii, RewardItemData itemDes)
+    {
+        // Only esp 1, 2 and 3 set anything, so any other type leaves the slot as it came from the
+        // row template.
+        switch (itemDes.esp)
+        {
+            case 1:
+				// 2020, 2021 and 2024 go to the gold, silver and experience setters. Any other id
+				// goes to the general setInfo.
+				switch (itemDes.eso)
+				{
+				case 2020:
+					rii.setGold(itemDes.esq);
+					break;
+				case 2021:
+					rii.setSilver(itemDes.esq);
+					break;
+				case 2024:
+					rii.setExp(itemDes.esq);
+					break;
+				default:
+					rii.setInfo(itemDes.eso, itemDes.esq);
+					break;
+				}
+                break;
+            case 2:
+                // An eso of 0 means a random card, shown using ess instead of a fixed id.
+                if (itemDes.eso == 0)
+                {
+                    rii.setCardRandom(itemDes.ess, itemDes.esq);
+                }
+                else
+                {
+                    rii.setCard(itemDes.eso, itemDes.esq);
+                }
+                break;
+            case 3:
+                if (itemDes.eso == 0)
+                {
+                    rii.setGodRandom(itemDes.ess, itemDes.esq);
+                }
+                else
+                {
+                    rii.setGod(itemDes.eso, itemDes.esq);
+                }
+                break;
+        }
+    }
+
+	/// <summary>
+	/// Relies on index from the last buy call. It locks only that slot and then resets index to -1,
+	/// so a second success call marks nothing.
+	/// </summary>
+	public void buyCreatorSuccess()
+	{
+		for (int i = 0; i < this.creatorItems.Length; i++)
+		{
+			if (this.index - 1 == i)
+			{
+				this.creatorItems[i].setCanBuy(false);
+			}
+		}
+		GroupCreatorShop.buyCreator = true;
+		// Saving right away keeps the bought flag on the device even if the app is closed before
+		// the next automatic PlayerPrefs save.
+		PlayerPrefs.SetInt("buyCreator", 1);
+		PlayerPrefs.Save();
+		this.index = -1;
+	}
+}
