@@ -107,5 +107,19 @@ namespace App
         public static bool IsFrozen = false;
         public static List<Observer> Observers = new List<Observer>();
         public static bool IsActive = true;
+
+        /// <summary>
+        /// Whole seconds as minutes:seconds, each zero-padded to two digits, e.g. 75 gives "01:15";
+        /// withHours adds the hours in front, and the minutes then stay under 60.
+        /// </summary>
+        public static string MyFormatTime(float seconds, bool withHours)
+        {
+            int total = (int)seconds;
+            if (withHours)
+            {
+                return string.Format("{0:00}:{1:00}:{2:00}", total / 3600, total / 60 % 60, total % 60);
+            }
+            return string.Format("{0:00}:{1:00}", total / 60, total % 60);
+        }
     }
 }

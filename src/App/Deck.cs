@@ -1,0 +1,8 @@
+namespace App
+{
+    public class Deck
+    {
+        public string HeroName;
+        public int isCreator;
+    }
+}
