@@ -24,7 +24,7 @@ public class ChatTests
     private void ShowChat()
     {
         Play.Run("showChat");
-        chat = war.GetComponentInChildren<InfoMainTextChat>();
+        chat = war.gameObject.GetComponentInChildren<InfoMainTextChat>();
     }
 
     private string Shown
@@ -114,7 +114,7 @@ public class ChatTests
         ShowChat();
         Play.Run("hideChat");
 
-        Assert.Null(war.GetComponentInChildren<InfoMainTextChat>());
+        Assert.Null(war.gameObject.GetComponentInChildren<InfoMainTextChat>());
         Assert.DoesNotContain("error", Play.Printed("ChatReceiveMessage 1, \"Bob\", \"yo\", \"ffffffff\""));
         Assert.Contains("Gui tin thanh cong", Play.Printed("ChatSendMessage 1"));
         Assert.Contains("Gửi tin không thành công.", Play.Printed("ChatSendMessage 0"));

@@ -89,7 +89,7 @@ public class ShopTests
     [InlineData(4, 8, 2, null)]
     public void Each_reward_type_shows_its_icon(int esp, int eso, int ess, string sprite)
     {
-        RewardInfoItem reward = ((tk2dUILayout)UnityEngine.Object.Instantiate(shop.vipItemRow)).GetComponentInChildren<RewardInfoItem>();
+        RewardInfoItem reward = ((tk2dUILayout)UnityEngine.Object.Instantiate(shop.vipItemRow)).GetComponentsInChildren<RewardInfoItem>()[0];
 
         shop.setInfo(reward, new RewardItemData { esp = esp, eso = eso, esq = 6, ess = ess });
 
