@@ -1,6 +1,6 @@
 // Stand-in for the engine's Object: names, Instantiate (a copy of the whole object tree, its
 // components' references into the tree pointing into the copy), Destroy, DontDestroyOnLoad and
-// FindObjectsOfType. The engine itself is not on these machines.
+// FindObjectsOfType (hidden scene objects included). The engine itself is not on these machines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
