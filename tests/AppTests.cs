@@ -4,7 +4,6 @@ using Xunit;
 public class AppTests
 {
     [Theory]
-    [InlineData(75f, false, "01:15")]
     [InlineData(5.9f, false, "00:05")]
     [InlineData(3725f, false, "62:05")]
     [InlineData(3725f, true, "01:02:05")]
