@@ -4,7 +4,6 @@
 // state of a scene object that changed in that frame, each sound played and each object made or
 // removed. That is how a person looks at the screen here.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
