@@ -151,8 +151,16 @@ namespace UnityEngine
 
         internal bool Step()
         {
-            if (!routine.MoveNext())
+            try
             {
+                if (!routine.MoveNext())
+                {
+                    return false;
+                }
+            }
+            catch (Exception e)
+            {
+                Engine.Error(e);
                 return false;
             }
             WaitForSeconds wait = routine.Current as WaitForSeconds;

@@ -1,8 +1,8 @@
 // Stand-in for the engine's player loop, which has no name in the engine: Application.RunFrame
-// advances play time and calls Start, Update, due Invoke calls, coroutines and delayed Destroys;
-// at the end of each frame it prints one line for each text, sprite, clip, colour or shown/hidden
-// state of a scene object that changed in that frame, each sound played and each object made or
-// removed. That is how a person looks at the screen here.
+// advances play time and calls Start, Update, due Invoke calls, coroutines and delayed Destroys,
+// printing a script's exception and going on; at the end of each frame it prints one line for each
+// text, sprite, clip, colour or shown/hidden state of a scene object that changed in that frame,
+// each sound played and each object made or removed. That is how a person looks at the screen here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,11 +50,18 @@ namespace UnityEngine
                     }
                     catch (TargetInvocationException e)
                     {
-                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                        Error(e.InnerException);
+                        return null;
                     }
                 }
             }
             return null;
+        }
+
+        // As in the engine, a script's exception is printed and play goes on.
+        internal static void Error(Exception e)
+        {
+            Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
         }
 
         // Awake for each behaviour of an active scene object that has not had it yet.
