@@ -8,7 +8,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: a console host that does the engine's part. Each line of standard input is one
-/// event that a click or the server's reply would deliver, followed by one frame:
+/// event that a click or the server's reply would deliver, followed by one frame (and, when a
+/// script in it loads a level, by that level's load and one more frame):
 /// `Method args` goes to the open screen; `Type.Member args` (or `Type[n].Member args` for the
 /// n-th, from 0) to the scene object holding that component, or to a static member of that type.
 /// A member is a method found by name and number of arguments, public or not, or a field, which

@@ -432,7 +432,6 @@ public class WarTests
 
         GlobalState.CurrentMap = new Map();
         Play.Run("ShowNextScreenReplay 1");
-        Play.Frame();
 
         Assert.Equal("WarScreen", Application.loadedLevelName);
     }

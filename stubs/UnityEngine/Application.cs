@@ -15,9 +15,10 @@ namespace UnityEngine
 
         public static string loadedLevelName { get; private set; } = string.Empty;
 
-        // The level is loaded at the start of the next frame: every scene object that is not kept
-        // by DontDestroyOnLoad is removed, then OnLevelWasLoaded is sent to the objects that stay,
-        // which build the new level.
+        // The level is loaded right after the frame that asks for it, which is followed by another
+        // frame, or at the start of the next frame when asked for outside one: every scene object
+        // that is not kept by DontDestroyOnLoad is removed, then OnLevelWasLoaded is sent to the
+        // objects that stay, which build the new level.
         public static void LoadLevel(string name)
         {
             pendingLevel = name;
@@ -33,6 +34,10 @@ namespace UnityEngine
                 Engine.LoadLevel(loadedLevelName);
             }
             Engine.RunFrame(deltaTime);
+            if (pendingLevel != null)
+            {
+                RunFrame(0f);
+            }
         }
     }
 
