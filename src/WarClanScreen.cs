@@ -94,15 +94,15 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
         SoundManager.Instance.FreeWarSound();
         // iTween RotateBy counts in full turns, so -1 gives one full turn every 0.6 s, repeated.
         iTween.RotateBy(covuEffect, iTween.Hash("z", -1, "time", 0.6f, "easeType", "linear", "loopType", "loop"));
-        // Type is forced to 1 here, and the branch below sets it back to 2 only when coming from
-        // WorldScreen. This block must therefore run first.
+        // The world layout keeps type 2, so a reload from another scene (the deck, a replay) still
+        // asks in the world mode and Back returns to WorldScreen.
         if (LockScene.lastScreen.Equals("WorldScreen") || type == 2)
         {
             background.SetSprite("PLAY AREA 2");
             background.transform.localPosition = new Vector3(0, 24f, 900);
             nameTeam1.SetActive(false);
             nameTeam2.SetActive(false);
-            type = 1;
+            type = 2;
         }
 
         foreach (GameObject lane in listButtonLanes)
@@ -900,7 +900,8 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
     }
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+            instance = null;
     }
     #region CÒ
     /// <summary>
@@ -1453,7 +1454,8 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
     }
     /// <summary>
     /// Incoming lines are only drawn when the chat exists, is visible and shows the matching tab.
-    /// Nothing is stored in MessageLogs here. Race and clan rooms both draw into tab 2.
+    /// Nothing is stored in MessageLogs here. The race room draws into tab 3, the clan room into
+    /// tab 2.
     /// </summary>
     public void ChatReceiveMessage(int roomChatId, string heroname, string message, string colorCode)
     {
@@ -1532,7 +1534,7 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
             if (infoMainTextChat != null)
                 if (infoMainTextChat.gameObject.activeSelf)
                 {
-                    if (infoMainTextChat.getSelectedTabIndex() == 2)
+                    if (infoMainTextChat.getSelectedTabIndex() == 3)
                     {
                         infoMainTextChat.AddText(heroname + " : " + message, colorCode);
                     }

@@ -104,7 +104,7 @@ public class ChatTests
         Play.Run("ChatReceiveMessage 3, \"Ann\", \"clan\", \"ffffffff\"");
         Play.Run("ChatReceiveMessage 2, \"Bob\", \"[Mật] private\", \"ffffffff\"");
 
-        Assert.Equal("^CffffffffCid : race\n^CffffffffAnn : clan", Shown);
+        Assert.Equal("^CffffffffAnn : clan", Shown);
         Assert.Empty(MessageLogs.logGlobals);
     }
 

@@ -30,7 +30,7 @@ public class WarTests
     [InlineData("PvpScreen", 0, "GetVuotAiInfo(1, 0)", null)]
     [InlineData("WorldScreen", 0, "GetVuotAiInfo(2, 7)", "PLAY AREA 2")]
     [InlineData("EditDeckScreen", 1, "GetVuotAiInfo(1, 7)", null)]
-    [InlineData("EditDeckScreen", 2, "GetVuotAiInfo(1, 7)", "PLAY AREA 2")]
+    [InlineData("EditDeckScreen", 2, "GetVuotAiInfo(2, 7)", "PLAY AREA 2")]
     [InlineData("EditDeckScreen", 0, null, null)]
     public void Opening_asks_the_server_by_the_level_left(string from, int keptType, string request, string background)
     {
@@ -43,6 +43,16 @@ public class WarTests
         Assert.Equal(background == null, war.nameTeam1.activeSelf);
         Assert.True(Play.Locked);
         Assert.False(war.thongBaoLoria.activeSelf);
+    }
+
+    [Fact]
+    public void A_newer_screen_stays_the_instance_after_the_older_is_destroyed()
+    {
+        Open();
+        WarClanScreen newer = (WarClanScreen)UnityEngine.Object.Instantiate(war);
+        Play.Frame();
+
+        Assert.Same(newer, WarClanScreen.Instance);
     }
 
     [Fact]
