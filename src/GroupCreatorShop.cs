@@ -76,8 +76,8 @@ public partial class GroupCreatorShop : MonoBehaviour
 			component.transform.position = position;
 			// Slots are numbered from 1, and BuyShopCreator and showInfoCreatorShop subtract 1 to
 			// get back to the vipPacks index.
-			component.setPackCreator(j + 1, this.vipPacks[j].evj, this.vipPacks[j].evl, string.Empty + this.vipPacks[j].evo);
-			component.setCanBuy(this.checkCreatorBuyedById(this.vipPacks[j].evj));
+			component.setPackCreator(j + 1, this.vipPacks[j].id, this.vipPacks[j].name, string.Empty + this.vipPacks[j].price);
+			component.setCanBuy(this.checkCreatorBuyedById(this.vipPacks[j].id));
 			this.listCreator.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout, tk2dUILayoutItem.FixedSizeLayoutItem(), this.listCreator.ContentLayoutContainer.ItemCount);
 			tk2dUILayout.gameObject.SetActive(true);
 			this.creatorItems[j] = component;
@@ -116,7 +116,7 @@ public partial class GroupCreatorShop : MonoBehaviour
     {
         this.index = index;
         LockScene.Instance.gameObject.SetActive(true);
-		AdPlaceholder.ajl(this.vipPacks[index - 1].evj);
+		AdPlaceholder.BuyVipPack(this.vipPacks[index - 1].id);
 		GroupCreatorShop.buying = true;
 		this.popupReward.gameObject.SetActive(false);
     }
@@ -124,14 +124,14 @@ public partial class GroupCreatorShop : MonoBehaviour
     public void BuyShopCreatorPopup()
     {
         LockScene.Instance.gameObject.SetActive(true);
-		AdPlaceholder.ajl(this.vipPacks[this.index - 1].evj);
+		AdPlaceholder.BuyVipPack(this.vipPacks[this.index - 1].id);
 		GroupCreatorShop.buying = true;
 		this.popupReward.gameObject.SetActive(false);
     }
     public void showInfoCreatorShop(int index,bool isCanBuy)
     {
 		this.index = index;
-		this.showVipPackRewardInfo(this.vipPacks[index - 1].evl, this.vipPacks[index - 1].evu, isCanBuy);
+		this.showVipPackRewardInfo(this.vipPacks[index - 1].name, this.vipPacks[index - 1].rewards, isCanBuy);
     }
     
 	public void Close()
@@ -152,11 +152,11 @@ public partial class GroupCreatorShop : MonoBehaviour
 		this.clear();
 		List<RewardItemData> list = new List<RewardItemData>();
 		List<RewardItemData> list2 = new List<RewardItemData>();
-		// Rewards whose esq is -1 go to the first group under title1, and all others go to the
+		// Rewards whose count is -1 go to the first group under title1, and all others go to the
 		// second group under title2.
 		for (int i = 0; i < listItem.Length; i++)
 		{
-			if (listItem[i].esq == -1)
+			if (listItem[i].count == -1)
 			{
 				list.Add(listItem[i]);
 			}
@@ -240,48 +240,48 @@ public partial class GroupCreatorShop : MonoBehaviour
   
     public void setInfo(RewardInfoItem rii, RewardItemData itemDes)
     {
-        // Only esp 1, 2 and 3 set anything, so any other type leaves the slot as it came from the
+        // Only types 1, 2 and 3 set anything, so any other type leaves the slot as it came from the
         // row template.
-        switch (itemDes.esp)
+        switch (itemDes.type)
         {
             case 1:
 				// 2020, 2021 and 2024 go to the gold, silver and experience setters. Any other id
 				// goes to the general setInfo.
-				switch (itemDes.eso)
+				switch (itemDes.id)
 				{
 				case 2020:
-					rii.setGold(itemDes.esq);
+					rii.setGold(itemDes.count);
 					break;
 				case 2021:
-					rii.setSilver(itemDes.esq);
+					rii.setSilver(itemDes.count);
 					break;
 				case 2024:
-					rii.setExp(itemDes.esq);
+					rii.setExp(itemDes.count);
 					break;
 				default:
-					rii.setInfo(itemDes.eso, itemDes.esq);
+					rii.setInfo(itemDes.id, itemDes.count);
 					break;
 				}
                 break;
             case 2:
-                // An eso of 0 means a random card, shown using ess instead of a fixed id.
-                if (itemDes.eso == 0)
+                // An id of 0 means a random card, shown using kind instead of a fixed id.
+                if (itemDes.id == 0)
                 {
-                    rii.setCardRandom(itemDes.ess, itemDes.esq);
+                    rii.setCardRandom(itemDes.kind, itemDes.count);
                 }
                 else
                 {
-                    rii.setCard(itemDes.eso, itemDes.esq);
+                    rii.setCard(itemDes.id, itemDes.count);
                 }
                 break;
             case 3:
-                if (itemDes.eso == 0)
+                if (itemDes.id == 0)
                 {
-                    rii.setGodRandom(itemDes.ess, itemDes.esq);
+                    rii.setGodRandom(itemDes.kind, itemDes.count);
                 }
                 else
                 {
-                    rii.setGod(itemDes.eso, itemDes.esq);
+                    rii.setGod(itemDes.id, itemDes.count);
                 }
                 break;
         }

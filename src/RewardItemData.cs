@@ -1,11 +1,11 @@
 /// <summary>
-/// One reward of a pack: esp its type (1 item, 2 card, 3 god), eso its id (0 for a random one),
-/// esq its count and ess the kind of a random card or god.
+/// One reward of a pack: its type (1 item, 2 card, 3 god), its id (0 for a random one), its count
+/// and the kind of a random card or god.
 /// </summary>
 public class RewardItemData
 {
-    public int esp;
-    public int eso;
-    public int esq;
-    public int ess;
+    public int type;
+    public int id;
+    public int count;
+    public int kind;
 }

@@ -1,11 +1,10 @@
 /// <summary>
-/// A creator VIP pack as the server sends it: evj its id, evl its name, evo its price and evu its
-/// rewards.
+/// A creator VIP pack as the server sends it: its id, name, price and rewards.
 /// </summary>
 public class VipPack
 {
-    public int evj;
-    public string evl;
-    public int evo;
-    public RewardItemData[] evu;
+    public int id;
+    public string name;
+    public int price;
+    public RewardItemData[] rewards;
 }

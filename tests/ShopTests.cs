@@ -5,11 +5,11 @@ using Xunit;
 
 public class ShopTests
 {
-    private const string Packs = "[{\"evj\":11,\"evl\":\"Bạc\",\"evo\":100,\"evu\":["
-        + "{\"esp\":1,\"eso\":2020,\"esq\":-1},{\"esp\":2,\"eso\":0,\"esq\":-1,\"ess\":3},{\"esp\":3,\"eso\":7,\"esq\":-1},"
-        + "{\"esp\":1,\"eso\":2021,\"esq\":500},{\"esp\":1,\"eso\":2024,\"esq\":200}]},"
-        + "{\"evj\":12,\"evl\":\"Vàng\",\"evo\":200,\"evu\":[{\"esp\":1,\"eso\":55,\"esq\":2}]},"
-        + "{\"evj\":13,\"evl\":\"Kim Cương\",\"evo\":300,\"evu\":[]}]";
+    private const string Packs = "[{\"id\":11,\"name\":\"Bạc\",\"price\":100,\"rewards\":["
+        + "{\"type\":1,\"id\":2020,\"count\":-1},{\"type\":2,\"id\":0,\"count\":-1,\"kind\":3},{\"type\":3,\"id\":7,\"count\":-1},"
+        + "{\"type\":1,\"id\":2021,\"count\":500},{\"type\":1,\"id\":2024,\"count\":200}]},"
+        + "{\"id\":12,\"name\":\"Vàng\",\"price\":200,\"rewards\":[{\"type\":1,\"id\":55,\"count\":2}]},"
+        + "{\"id\":13,\"name\":\"Kim Cương\",\"price\":300,\"rewards\":[]}]";
 
     private readonly GroupCreatorShop shop = Play.Open<GroupCreatorShop>("GroupCreatorShop");
 
@@ -40,7 +40,7 @@ public class ShopTests
         Play.Run("setVipPack " + Packs + ", \"\"");
         Assert.All(Items, i => Assert.True(i.buttonBuy.activeSelf));
 
-        VipPack[] packs = { new VipPack { evj = 3, evl = "A", evu = new RewardItemData[0] } };
+        VipPack[] packs = { new VipPack { id = 3, name = "A", rewards = new RewardItemData[0] } };
         Assert.Throws<FormatException>(() => shop.setVipPack(packs, "3,,5"));
     }
 
@@ -87,11 +87,11 @@ public class ShopTests
     [InlineData(3, 0, 2, "god_random_2")]
     [InlineData(3, 8, 2, "god_8")]
     [InlineData(4, 8, 2, null)]
-    public void Each_reward_type_shows_its_icon(int esp, int eso, int ess, string sprite)
+    public void Each_reward_type_shows_its_icon(int type, int id, int kind, string sprite)
     {
         RewardInfoItem reward = ((tk2dUILayout)UnityEngine.Object.Instantiate(shop.vipItemRow)).GetComponentsInChildren<RewardInfoItem>()[0];
 
-        shop.setInfo(reward, new RewardItemData { esp = esp, eso = eso, esq = 6, ess = ess });
+        shop.setInfo(reward, new RewardItemData { type = type, id = id, count = 6, kind = kind });
 
         Assert.Equal(sprite, reward.icon.spriteName);
         Assert.Equal(sprite == null ? null : "6", reward.count.text);
@@ -104,14 +104,14 @@ public class ShopTests
         Play.Run("setVipPack " + Packs + ", \"\"");
         Play.Run("ItemCreatorShop[1].Buy");
 
-        Assert.Equal("ajl(12)", Play.LastRequest);
+        Assert.Equal("BuyVipPack(12)", Play.LastRequest);
         Assert.True(Play.Locked);
         Assert.True(GroupCreatorShop.buying);
 
         Play.Run("showInfoCreatorShop 3, true");
         Play.Run("BuyShopCreatorPopup");
 
-        Assert.Equal("ajl(13)", Play.LastRequest);
+        Assert.Equal("BuyVipPack(13)", Play.LastRequest);
         Assert.False(shop.popupReward.gameObject.activeSelf);
     }
 

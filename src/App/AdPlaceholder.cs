@@ -8,9 +8,9 @@ namespace App
     /// </summary>
     public sealed class AdPlaceholder
     {
-        public static void ajl(int packId)
+        public static void BuyVipPack(int packId)
         {
-            GameServer.Send("ajl", packId);
+            GameServer.Send("BuyVipPack", packId);
         }
 
         public static void GetVuotAiInfo(int type, int camID)
