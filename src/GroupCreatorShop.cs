@@ -52,16 +52,13 @@ public partial class GroupCreatorShop : MonoBehaviour
 		Debug.Log(string.Empty + this.boughtCreatorList);
 		if (this.boughtCreatorList.Length > 0)
 		{
-			string[] array = this.boughtCreatorList.Split(new char[]
+			string[] ids = this.boughtCreatorList.Split(',');
+			if (ids.Length > 0)
 			{
-				','
-			});
-			if (array.Length > 0)
-			{
-				this.boughtCreatorIds = new int[array.Length];
+				this.boughtCreatorIds = new int[ids.Length];
 				for (int i = 0; i < this.boughtCreatorIds.Length; i++)
 				{
-					this.boughtCreatorIds[i] = int.Parse(array[i]);
+					this.boughtCreatorIds[i] = int.Parse(ids[i]);
 				}
 			}
 		}
@@ -69,18 +66,18 @@ public partial class GroupCreatorShop : MonoBehaviour
 		this.creatorItems = new ItemCreatorShop[vipPacks.Length];
 		for (int j = 0; j < vipPacks.Length; j++)
 		{
-			tk2dUILayout tk2dUILayout = UnityEngine.Object.Instantiate(this.ItemCreatorPrefab) as tk2dUILayout;
-			ItemCreatorShop component = tk2dUILayout.GetComponent<ItemCreatorShop>();
-			Vector3 position = component.transform.position;
+			tk2dUILayout row = UnityEngine.Object.Instantiate(this.ItemCreatorPrefab) as tk2dUILayout;
+			ItemCreatorShop item = row.GetComponent<ItemCreatorShop>();
+			Vector3 position = item.transform.position;
 			position.z = this.listCreator.transform.position.z;
-			component.transform.position = position;
+			item.transform.position = position;
 			// Slots are numbered from 1, and BuyShopCreator and showInfoCreatorShop subtract 1 to
 			// get back to the vipPacks index.
-			component.setPackCreator(j + 1, this.vipPacks[j].id, this.vipPacks[j].name, string.Empty + this.vipPacks[j].price);
-			component.setCanBuy(this.checkCreatorBuyedById(this.vipPacks[j].id));
-			this.listCreator.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout, tk2dUILayoutItem.FixedSizeLayoutItem(), this.listCreator.ContentLayoutContainer.ItemCount);
-			tk2dUILayout.gameObject.SetActive(true);
-			this.creatorItems[j] = component;
+			item.setPackCreator(j + 1, this.vipPacks[j].id, this.vipPacks[j].name, string.Empty + this.vipPacks[j].price);
+			item.setCanBuy(this.checkCreatorBuyedById(this.vipPacks[j].id));
+			this.listCreator.ContentLayoutContainer.AddLayoutAtIndex(row, tk2dUILayoutItem.FixedSizeLayoutItem(), this.listCreator.ContentLayoutContainer.ItemCount);
+			row.gameObject.SetActive(true);
+			this.creatorItems[j] = item;
 		}
     }
     
@@ -150,85 +147,85 @@ public partial class GroupCreatorShop : MonoBehaviour
 		this.buttonReceive.SetActive(canBuy);
 		this.textHeader.text = LanguageManager.GetText("shopItemTextVipPack") + " " + name;
 		this.clear();
-		List<RewardItemData> list = new List<RewardItemData>();
-		List<RewardItemData> list2 = new List<RewardItemData>();
+		List<RewardItemData> firstGroup = new List<RewardItemData>();
+		List<RewardItemData> secondGroup = new List<RewardItemData>();
 		// Rewards whose count is -1 go to the first group under title1, and all others go to the
 		// second group under title2.
 		for (int i = 0; i < listItem.Length; i++)
 		{
 			if (listItem[i].count == -1)
 			{
-				list.Add(listItem[i]);
+				firstGroup.Add(listItem[i]);
 			}
 			else
 			{
-				list2.Add(listItem[i]);
+				secondGroup.Add(listItem[i]);
 			}
 		}
-		if (list.Count > 0)
+		if (firstGroup.Count > 0)
 		{
 			Vector3 position = this.title1.transform.position;
 			position.z = this.list.ContentLayoutContainer.transform.position.z;
 			this.title1.transform.position = position;
-			tk2dUILayout tk2dUILayout = UnityEngine.Object.Instantiate(this.title1) as tk2dUILayout;
-			this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
-			tk2dUILayout.gameObject.SetActive(true);
+			tk2dUILayout title = UnityEngine.Object.Instantiate(this.title1) as tk2dUILayout;
+			this.list.ContentLayoutContainer.AddLayoutAtIndex(title, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+			title.gameObject.SetActive(true);
 		}
 		// Draws rows of two. The j * 2 guard skips the extra pass on even counts. For example, 5
 		// items make rows (0,1), (2,3), (4), and the fourth pass is skipped.
-		for (int j = 0; j < list.Count / 2 + 1; j++)
+		for (int j = 0; j < firstGroup.Count / 2 + 1; j++)
 		{
-			if (j * 2 < list.Count)
+			if (j * 2 < firstGroup.Count)
 			{
 				// The template's z is changed before cloning so the clone starts at the
 				// container's depth. This moves the template itself.
-				Vector3 position2 = this.vipItemRow.transform.position;
-				position2.z = this.list.ContentLayoutContainer.transform.position.z;
-				this.vipItemRow.transform.position = position2;
-				tk2dUILayout tk2dUILayout2 = UnityEngine.Object.Instantiate(this.vipItemRow) as tk2dUILayout;
-				RewardInfoItem[] componentsInChildren = tk2dUILayout2.GetComponentsInChildren<RewardInfoItem>();
-				this.setInfo(componentsInChildren[0], list[j * 2]);
-				if (j * 2 + 1 < list.Count)
+				Vector3 position = this.vipItemRow.transform.position;
+				position.z = this.list.ContentLayoutContainer.transform.position.z;
+				this.vipItemRow.transform.position = position;
+				tk2dUILayout row = UnityEngine.Object.Instantiate(this.vipItemRow) as tk2dUILayout;
+				RewardInfoItem[] rewards = row.GetComponentsInChildren<RewardInfoItem>();
+				this.setInfo(rewards[0], firstGroup[j * 2]);
+				if (j * 2 + 1 < firstGroup.Count)
 				{
-					this.setInfo(componentsInChildren[1], list[j * 2 + 1]);
+					this.setInfo(rewards[1], firstGroup[j * 2 + 1]);
 				}
 				else
 				{
-					componentsInChildren[1].gameObject.SetActive(false);
+					rewards[1].gameObject.SetActive(false);
 				}
-				this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout2, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
-				tk2dUILayout2.gameObject.SetActive(true);
+				this.list.ContentLayoutContainer.AddLayoutAtIndex(row, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+				row.gameObject.SetActive(true);
 			}
 		}
-		if (list2.Count > 0)
+		if (secondGroup.Count > 0)
 		{
-			Vector3 position3 = this.title2.transform.position;
-			position3.z = this.list.ContentLayoutContainer.transform.position.z;
-			this.title2.transform.position = position3;
-			tk2dUILayout tk2dUILayout3 = UnityEngine.Object.Instantiate(this.title2) as tk2dUILayout;
-			this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout3, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
-			tk2dUILayout3.gameObject.SetActive(true);
+			Vector3 position = this.title2.transform.position;
+			position.z = this.list.ContentLayoutContainer.transform.position.z;
+			this.title2.transform.position = position;
+			tk2dUILayout title = UnityEngine.Object.Instantiate(this.title2) as tk2dUILayout;
+			this.list.ContentLayoutContainer.AddLayoutAtIndex(title, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+			title.gameObject.SetActive(true);
 		}
-		for (int k = 0; k < list2.Count / 2 + 1; k++)
+		for (int k = 0; k < secondGroup.Count / 2 + 1; k++)
 		{
-			if (k * 2 < list2.Count)
+			if (k * 2 < secondGroup.Count)
 			{
-				Vector3 position4 = this.vipItemRow.transform.position;
-				position4.z = this.list.ContentLayoutContainer.transform.position.z;
-				this.vipItemRow.transform.position = position4;
-				tk2dUILayout tk2dUILayout4 = UnityEngine.Object.Instantiate(this.vipItemRow) as tk2dUILayout;
-				RewardInfoItem[] componentsInChildren2 = tk2dUILayout4.GetComponentsInChildren<RewardInfoItem>();
-				this.setInfo(componentsInChildren2[0], list2[k * 2]);
-				if (k * 2 + 1 < list2.Count)
+				Vector3 position = this.vipItemRow.transform.position;
+				position.z = this.list.ContentLayoutContainer.transform.position.z;
+				this.vipItemRow.transform.position = position;
+				tk2dUILayout row = UnityEngine.Object.Instantiate(this.vipItemRow) as tk2dUILayout;
+				RewardInfoItem[] rewards = row.GetComponentsInChildren<RewardInfoItem>();
+				this.setInfo(rewards[0], secondGroup[k * 2]);
+				if (k * 2 + 1 < secondGroup.Count)
 				{
-					this.setInfo(componentsInChildren2[1], list2[k * 2 + 1]);
+					this.setInfo(rewards[1], secondGroup[k * 2 + 1]);
 				}
 				else
 				{
-					componentsInChildren2[1].gameObject.SetActive(false);
+					rewards[1].gameObject.SetActive(false);
 				}
-				this.list.ContentLayoutContainer.AddLayoutAtIndex(tk2dUILayout4, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
-				tk2dUILayout4.gameObject.SetActive(true);
+				this.list.ContentLayoutContainer.AddLayoutAtIndex(row, tk2dUILayoutItem.FixedSizeLayoutItem(), this.list.ContentLayoutContainer.ItemCount);
+				row.gameObject.SetActive(true);
 			}
 		}
 		// The length is measured again after adding rows so scrolling covers them, and Value 0
