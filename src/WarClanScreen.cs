@@ -7,10 +7,10 @@ using App;
 public class WarClanScreen : MonoBehaviour, MessageMainInterface
 { private static WarClanScreen instance;
     /// <summary>
-    /// Static, so the chosen side survives scene loads. ShowChoiceLane treats 1 as CHOICE_LIENMINH
-    /// and anything else as the other side.
+    /// Static, so the chosen side survives scene loads. ShowChoiceLane treats CHOICE_LIENMINH as
+    /// one side and anything else as the other.
     /// </summary>
-    static int modechoice = 1;
+    static int modechoice = CHOICE_LIENMINH;
     const int CHOICE_LIENMINH = 1;
     const int CHOICE_ACTHAN = 2;
      
@@ -41,8 +41,8 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
 
     public int attPosition3 = -1;
     public int defPosition3 = 12;
-    string[] oldAttPositions2;
-    string[] oldAttPositions3;
+    string[] oldAllPositions2;
+    string[] oldAllPositions3;
     public tk2dSpriteAnimator[] spawnATT;
     public tk2dSpriteAnimator[] spawnDEF;
     public tk2dTextMesh scoreATT, scoreDEF;
@@ -116,10 +116,10 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
         oldAllPositions = new string[12] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty};
 
-        oldAttPositions2 = new string[12] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+        oldAllPositions2 = new string[12] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty};
 
-        oldAttPositions3 = new string[12] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+        oldAllPositions3 = new string[12] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty};
         listAtt = new Dictionary<string, tk2dSpriteAnimator>();
         listDef = new Dictionary<string, tk2dSpriteAnimator>();
@@ -272,7 +272,7 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
         }
         else
         {
-            timeLabel1.text = GlobalState.MyFormatTime((float)time1, false);
+            timeLabel1.text = GlobalState.MyFormatTime(time1, false);
         }
     }
     public void CountDownTime2()
@@ -376,9 +376,9 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
         if (lane == 0)
             oldA = this.oldAllPositions;
         else if (lane == 1)
-            oldA = this.oldAttPositions2;
+            oldA = this.oldAllPositions2;
         else if (lane == 2)
-            oldA = oldAttPositions3;
+            oldA = oldAllPositions3;
 
         // Assumes the new list is no longer than the stored one. Both start at 12 slots.
         for (int j = 0; j < _listPlayerNameLane.Length; j++)
@@ -563,7 +563,7 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
 
                     player.name = _listPlayerNameLane[j];
                     player.transform.FindChild("name").GetComponent<tk2dTextMesh>().text = _listPlayerNameLane[j];
-                    if (_listPlayerNameLane[j].Equals(GlobalState.ActiveDeck.HeroName.ToString()))
+                    if (_listPlayerNameLane[j].Equals(GlobalState.ActiveDeck.HeroName))
                     {
                         player.transform.FindChild("name").GetComponent<tk2dTextMesh>().color = Color.green;
                     }
@@ -577,7 +577,7 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
 
                     player.name = _listPlayerNameLane[j];
                     player.transform.FindChild("name").GetComponent<tk2dTextMesh>().text = _listPlayerNameLane[j];
-                    if (_listPlayerNameLane[j].Equals(GlobalState.ActiveDeck.HeroName.ToString()))
+                    if (_listPlayerNameLane[j].Equals(GlobalState.ActiveDeck.HeroName))
                     {
                         player.transform.FindChild("name").GetComponent<tk2dTextMesh>().color = Color.green;
                     }
@@ -613,9 +613,9 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
         if (lane == 0)
             oldAllPositions = _listPlayerNameLane;
         else if (lane == 1)
-            oldAttPositions2 = _listPlayerNameLane;
+            oldAllPositions2 = _listPlayerNameLane;
         else if (lane == 2)
-            oldAttPositions3 = _listPlayerNameLane;
+            oldAllPositions3 = _listPlayerNameLane;
 
         yield return new WaitForSeconds(2f);
     }
@@ -752,7 +752,7 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
 
         ThreadControl.QueueOnMainThread(() =>
         {
-            if (modechoice == 1)
+            if (modechoice == CHOICE_LIENMINH)
             {
                 listButtonLanes[0].transform.localPosition = new Vector3(-586, 216, 300);
                 listButtonLanes[1].transform.localPosition = new Vector3(-586, 32f, 300);
@@ -1006,7 +1006,7 @@ public class WarClanScreen : MonoBehaviour, MessageMainInterface
         ThreadControl.QueueOnMainThread(() =>
         {
 
-            Coroutine cr = StartCoroutine(SetShowMatch(s));
+            StartCoroutine(SetShowMatch(s));
         });
     }
     IEnumerator SetFight()
